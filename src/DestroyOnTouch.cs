@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class DestroyOnTouch : MonoBehaviour
+{
+	public GameObject pickupeffect;
+	void OnMouseDown()
+	{
+		pickUp();
+		Debug.Log("attacked");
+		Destroy(gameObject);
+		Destroy(pickupeffect);
+	}
+
+    void pickUp()
+    {
+        Instantiate(pickupeffect, transform.position, transform.rotation);
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class destructableobjects : MonoBehaviour
+{
+	public GameObject destroyversion;
+	void OnMouseDown()
+	{
+		
+	}
+}
