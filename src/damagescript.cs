@@ -130,6 +130,7 @@ public class damagescript : MonoBehaviour
     }
     public void respawncharacterwithwatchadd()
     {
+        FindObjectOfType<AdsManager>().showRewardedVideo();
     }
 
     public void delayingameover()

@@ -5,6 +5,7 @@ public class destructableobjects : MonoBehaviour
 	public GameObject destroyversion;
 	void OnMouseDown()
 	{
-		
+		Instantiate(destroyversion, transform.position, transform.rotation);
+		Destroy(gameObject);
 	}
 }

@@ -12,9 +12,9 @@ public class look : MonoBehaviour
         if (gameObject.CompareTag("looks"))
         {
             Debug.Log("working or no???");
-            if (Vector3.Distance(gameObject.transform.position, transform.position) < Maindistance)
+            if (Vector3.Distance(box.transform.position, transform.position) < Maindistance)
             {
-                Vector3 relativepos = gameObject.transform.position - transform.position;
+                Vector3 relativepos = box.transform.position - transform.position;
                 relativepos.y = 0;
                 Debug.Log("working or no???");
                 Quaternion rot = Quaternion.LookRotation(relativepos);

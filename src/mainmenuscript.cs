@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.Advertisements;
 using UnityEngine.UI;
 
 public class mainmenuscript : MonoBehaviour {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using Ungamed.Dismember;
-using ObjectivePointer.Examples;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class totalhitsscript : MonoBehaviour
+{
+    // head shots counted by the weapons.
+    public static int headshots;
+}
