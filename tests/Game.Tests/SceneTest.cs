@@ -67,6 +67,10 @@ public abstract class SceneTest : IDisposable
         return go.AddComponent<Camera>();
     }
 
+    /// <summary>A private inspector field's value.</summary>
+    protected static T Field<T>(object target, string name) =>
+        (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+
     protected static void Frame() => Host.Frame();
 
     protected static void Run(float seconds) => Host.Run(seconds);
