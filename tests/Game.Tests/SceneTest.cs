@@ -67,9 +67,13 @@ public abstract class SceneTest : IDisposable
         return go.AddComponent<Camera>();
     }
 
-    /// <summary>A private inspector field's value.</summary>
-    protected static T Field<T>(object target, string name) =>
-        (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+    /// <summary>A private inspector field, read or set as the scene's inspector would.</summary>
+    protected static T Field<T>(object target, string name) => (T)PrivateField(target, name).GetValue(target);
+
+    protected static void SetField(object target, string name, object value) => PrivateField(target, name).SetValue(target, value);
+
+    static System.Reflection.FieldInfo PrivateField(object target, string name) =>
+        target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
     protected static void Frame() => Host.Frame();
 
