@@ -34,17 +34,36 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class InterstitialAd
+    /// <summary>What the full-screen ads share: shown once, then closed.</summary>
+    public abstract class FullScreenAd
     {
         readonly string adUnitId;
         bool shown;
 
-        InterstitialAd(string adUnitId)
+        protected FullScreenAd(string adUnitId)
         {
             this.adUnitId = adUnitId;
         }
 
         public event Action OnAdFullScreenContentClosed;
+
+        public bool CanShowAd() => !shown;
+
+        // The user sees the ad through, is rewarded where it rewards, and closes it.
+        protected void Present(Action rewarded)
+        {
+            shown = true;
+            AdService.Shown.Add(adUnitId);
+            rewarded?.Invoke();
+            OnAdFullScreenContentClosed?.Invoke();
+        }
+    }
+
+    public class InterstitialAd : FullScreenAd
+    {
+        InterstitialAd(string adUnitId) : base(adUnitId)
+        {
+        }
 
         public static void Load(string adUnitId, AdRequest request, Action<InterstitialAd, LoadAdError> adLoadCallback)
         {
@@ -52,27 +71,14 @@ namespace GoogleMobileAds.Api
             adLoadCallback(new InterstitialAd(adUnitId), null);
         }
 
-        public bool CanShowAd() => !shown;
-
-        public void Show()
-        {
-            shown = true;
-            AdService.Shown.Add(adUnitId);
-            OnAdFullScreenContentClosed?.Invoke();
-        }
+        public void Show() => Present(null);
     }
 
-    public class RewardedAd
+    public class RewardedAd : FullScreenAd
     {
-        readonly string adUnitId;
-        bool shown;
-
-        RewardedAd(string adUnitId)
+        RewardedAd(string adUnitId) : base(adUnitId)
         {
-            this.adUnitId = adUnitId;
         }
-
-        public event Action OnAdFullScreenContentClosed;
 
         public static void Load(string adUnitId, AdRequest request, Action<RewardedAd, LoadAdError> adLoadCallback)
         {
@@ -80,16 +86,9 @@ namespace GoogleMobileAds.Api
             adLoadCallback(new RewardedAd(adUnitId), null);
         }
 
-        public bool CanShowAd() => !shown;
-
         /// <summary>The reward's type is the game's own copy of the plug-in's Reward, so it comes
         /// in as a type argument: Show((Reward reward) => ...).</summary>
-        public void Show<TReward>(Action<TReward> userRewardEarnedCallback) where TReward : new()
-        {
-            shown = true;
-            AdService.Shown.Add(adUnitId);
-            userRewardEarnedCallback(new TReward());
-            OnAdFullScreenContentClosed?.Invoke();
-        }
+        public void Show<TReward>(Action<TReward> userRewardEarnedCallback) where TReward : new() =>
+            Present(() => userRewardEarnedCallback(new TReward()));
     }
 }

@@ -141,7 +141,7 @@ public class LevelTests : SceneTest
         level.mainmenu();
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         Assert.True(level.loading_panel.activeSelf);
-        Assert.False(PlayerPrefs.HasKey("MoneyAmount"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("MoneyAmount", -1));
         level.mainMenuAfterStageCompletion();
         Assert.Equal(900, PlayerPrefs.GetInt("MoneyAmount"));
         GameControlScript.moneyAmount = 950;

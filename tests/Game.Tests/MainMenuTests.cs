@@ -165,7 +165,7 @@ public class MainMenuTests : SceneTest
         Frame();
         shop.buyGun();
         shop.resetPlayerPrefs();
-        Assert.False(PlayerPrefs.HasKey("MoneyAmount") || PlayerPrefs.HasKey("IsGunSold") || PlayerPrefs.HasKey("LevelPassed"));
+        Assert.All(new[] { "MoneyAmount", "IsGunSold", "LevelPassed" }, key => Assert.Equal(-1, PlayerPrefs.GetInt(key, -1)));
         Assert.Equal("Price 1000", shop.gunPrice.text);
         Frame();
         Assert.Equal("Money : 0", shop.moneyAmountText.text);
@@ -173,7 +173,7 @@ public class MainMenuTests : SceneTest
         PlayerPrefs.SetInt("LevelPassed", 4);
         shop.resetPlayerPrefsStagebtn();
         Assert.All(Levels(shop), b => Assert.False(b.interactable));
-        Assert.False(PlayerPrefs.HasKey("LevelPassed"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("LevelPassed", -1));
     }
 
     [Fact]
