@@ -410,14 +410,13 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            Collider[] colliders = Live<SphereCollider>().Where(c => c.enabled).ToArray();
+            SphereCollider[] colliders = Live<SphereCollider>().Where(c => c.enabled).ToArray();
             var overlapping = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Length; i++)
             {
                 for (int j = i + 1; j < colliders.Length; j++)
                 {
-                    var a = (SphereCollider)colliders[i];
-                    var b = (SphereCollider)colliders[j];
+                    SphereCollider a = colliders[i], b = colliders[j];
                     if ((a.isTrigger || b.isTrigger) && Vector3.Distance(a.transform.position, b.transform.position) < a.radius + b.radius)
                     {
                         overlapping.Add((a, b));
