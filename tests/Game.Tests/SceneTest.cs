@@ -78,4 +78,14 @@ public abstract class SceneTest : IDisposable
     protected static void Frame() => Host.Frame();
 
     protected static void Run(float seconds) => Host.Run(seconds);
+
+    /// <summary>Runs until just before the object is due to go, checks it is still there, then
+    /// until just after, and checks it is gone.</summary>
+    protected static void AssertRemovedAfter(UnityEngine.Object obj, float seconds)
+    {
+        Run(seconds - 0.1f);
+        Assert.True(obj != null);
+        Run(0.2f);
+        Assert.True(obj == null);
+    }
 }

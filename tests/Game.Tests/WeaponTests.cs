@@ -190,10 +190,7 @@ public class WeaponTests : SceneTest
         });
         Assert.False(gas.GetComponent<MeshRenderer>().enabled);
         Assert.True(gas.transform.GetChild(0).gameObject.activeSelf);
-        Run(4.9f);
-        Assert.True(gas != null);
-        Run(0.2f);
-        Assert.True(gas == null);
+        AssertRemovedAfter(gas, 5f);
     }
 
     [Fact]
@@ -274,10 +271,7 @@ public class WeaponTests : SceneTest
         zombie.health = 0f;
         Frame();
         Assert.True(zombie.GetComponent<Animator>().GetBool("isDead"));
-        Run(1.9f);
-        Assert.True(zombie != null);
-        Run(0.2f);
-        Assert.True(zombie == null);
+        AssertRemovedAfter(zombie, 2f);
     }
 
     [Fact]

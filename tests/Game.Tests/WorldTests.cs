@@ -370,10 +370,7 @@ public class WorldTests : SceneTest
         });
         Run(1f);
         Assert.True(shot.transform.position.x > 10f);
-        Run(2.9f);
-        Assert.True(shot != null);
-        Run(0.2f);
-        Assert.True(shot == null);
+        AssertRemovedAfter(shot, 3f);
     }
 
     [Fact]
