@@ -34,7 +34,10 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public float fillAmount = 1f;
+        float fill = 1f;
+
+        /// <summary>Kept in 0..1, as Unity keeps it.</summary>
+        public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
     }
 
     public class Text : Graphic

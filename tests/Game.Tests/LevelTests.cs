@@ -253,6 +253,9 @@ public class LevelTests : SceneTest
         Frame();
         Assert.Equal(0.25f, health.fillAmount);
         Assert.Equal(0.4f, shield.fillAmount);
+        shieldbarscript.shield = -5f;
+        Frame();
+        Assert.Equal(0f, shield.fillAmount);
     }
 
     [Fact]

@@ -430,14 +430,17 @@ public class WorldTests : SceneTest
     {
         var menu = Make<MenuController>();
         CameraController camera = menu.m_Player;
+        Quaternion facingX = camera.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
         Assert.False(camera.enabled);
         Input.Tap(new Vector2(900f, 360f));
         Frame();
-        Assert.Equal(Quaternion.identity, camera.transform.rotation);
+        Assert.Equal(facingX, camera.transform.rotation);
         menu.OnButtonClickCallback();
         Assert.False(menu.gameObject.activeSelf);
+        Frame();
+        Assert.Equal(facingX, camera.transform.rotation);
         Input.Tap(new Vector2(1000f, 360f));
         Frame();
-        Assert.True(camera.transform.forward.x > 0.1f);
+        Assert.True(camera.transform.forward.z < -0.1f);
     }
 }

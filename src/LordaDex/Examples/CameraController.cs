@@ -8,14 +8,14 @@ namespace LordaDex.Examples
     public class CameraController : MonoBehaviour
     {
         public float sensitivity = 2f;
-        private float m_Yaw;
-        private float m_Pitch;
 
+        // Each frame's mouse move turns the camera from the way it faces: yaw about the world's
+        // up, pitch about the camera's own right.
         private void Update()
         {
-            m_Yaw += Input.GetAxis("Mouse X") * sensitivity;
-            m_Pitch -= Input.GetAxis("Mouse Y") * sensitivity;
-            transform.rotation = Quaternion.Euler(m_Pitch, m_Yaw, 0f);
+            float yaw = Input.GetAxis("Mouse X") * sensitivity;
+            float pitch = -Input.GetAxis("Mouse Y") * sensitivity;
+            transform.rotation = Quaternion.Euler(0f, yaw, 0f) * transform.rotation * Quaternion.Euler(pitch, 0f, 0f);
         }
     }
 }
