@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using GoogleMobileAds.Api;
 
@@ -7,47 +8,67 @@ public class AdsManager : MonoBehaviour
     public string interstitialAdUnitId;
     public string rewardedAdUnitId;
     InterstitialAd interstitial;
-    RewardedAd rewardedAd;
+    RewardBasedVideoAd rewardBasedVideo;
 
     void Start()
     {
         RequestInterstitial();
+        rewardBasedVideo = RewardBasedVideoAd.Instance;
+        rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
+        // the next one is loaded once this one closes.
+        rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
+        rewardBasedVideo.OnAdFailedToLoad += HandleAdFailedToLoad;
         RequestRewardedVideo();
     }
 
     // ads are non-personalised unless the player accepted on the privacy panel.
     AdRequest CreateAdRequest()
     {
-        AdRequest request = new AdRequest();
-        if (PlayerPrefs.GetInt("GDPRConstent") != 1)
+        if (PlayerPrefs.GetInt("GDPRConstent") == 1)
         {
-            request.Extras.Add("npa", "1");
+            return new AdRequest.Builder().Build();
         }
-        return request;
+        return new AdRequest.Builder().AddExtra("npa", "1").Build();
     }
 
     void RequestInterstitial()
     {
-        InterstitialAd.Load(interstitialAdUnitId, CreateAdRequest(), (InterstitialAd ad, LoadAdError error) =>
-        {
-            interstitial = ad;
-            // the next one is loaded once this one closes.
-            interstitial.OnAdFullScreenContentClosed += RequestInterstitial;
-        });
+        interstitial = new InterstitialAd(interstitialAdUnitId);
+        interstitial.OnAdClosed += HandleInterstitialClosed;
+        interstitial.OnAdFailedToLoad += HandleAdFailedToLoad;
+        interstitial.LoadAd(CreateAdRequest());
     }
 
     void RequestRewardedVideo()
     {
-        RewardedAd.Load(rewardedAdUnitId, CreateAdRequest(), (RewardedAd ad, LoadAdError error) =>
-        {
-            rewardedAd = ad;
-            rewardedAd.OnAdFullScreenContentClosed += RequestRewardedVideo;
-        });
+        rewardBasedVideo.LoadAd(CreateAdRequest(), rewardedAdUnitId);
+    }
+
+    void HandleInterstitialClosed(object sender, EventArgs args)
+    {
+        RequestInterstitial();
+    }
+
+    void HandleRewardBasedVideoClosed(object sender, EventArgs args)
+    {
+        RequestRewardedVideo();
+    }
+
+    // damagescript revives the player once "finished" is 1.
+    void HandleRewardBasedVideoRewarded(object sender, Reward args)
+    {
+        PlayerPrefs.SetInt("finished", 1);
+    }
+
+    // a failed load leaves the ad unloaded, so its button shows nothing.
+    void HandleAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
+    {
+        Debug.Log("Ad failed to load: " + args.Message);
     }
 
     void showInterstitial()
     {
-        if (interstitial != null && interstitial.CanShowAd())
+        if (interstitial != null && interstitial.IsLoaded())
         {
             interstitial.Show();
         }
@@ -63,15 +84,12 @@ public class AdsManager : MonoBehaviour
         showInterstitial();
     }
 
-    // the watch-ad button: damagescript revives the player once "finished" is 1.
+    // the watch-ad button.
     public void showRewardedVideo()
     {
-        if (rewardedAd != null && rewardedAd.CanShowAd())
+        if (rewardBasedVideo != null && rewardBasedVideo.IsLoaded())
         {
-            rewardedAd.Show((Reward reward) =>
-            {
-                PlayerPrefs.SetInt("finished", 1);
-            });
+            rewardBasedVideo.Show();
         }
     }
 }

@@ -1,8 +1,10 @@
 /*
- * Stand-in for the Google Mobile Ads service (an ad network can't be had here): the ad classes
- * that AdsManager calls, and CustomNativeTemplateAd. A load succeeds at once; showing a loaded
- * ad raises its events, and a rewarded ad hands its reward over before it closes. AdService
- * records what was requested and shown, where a test can read it.
+ * Stand-in for the Google Mobile Ads service (an ad network can't be had here): the event API that
+ * the plugin's own files in src/GoogleMobileAds/Api belong to (they build with this project),
+ * only what AdsManager calls, and CustomNativeTemplateAd. A load with an empty ad unit id fails
+ * with a message, as the service refuses an unknown unit; any other load succeeds at once. A
+ * loaded ad shows once and closes; a rewarded video raises OnAdRewarded before it closes.
+ * AdService records what was requested and shown, where a test can read it.
  */
 using System;
 using System.Collections.Generic;
@@ -16,10 +18,19 @@ namespace GoogleMobileAds.Api
     public class AdRequest
     {
         public Dictionary<string, string> Extras { get; } = new Dictionary<string, string>();
-    }
 
-    public class LoadAdError
-    {
+        public class Builder
+        {
+            readonly AdRequest request = new AdRequest();
+
+            public Builder AddExtra(string key, string value)
+            {
+                request.Extras[key] = value;
+                return this;
+            }
+
+            public AdRequest Build() => request;
+        }
     }
 
     public static class AdService
@@ -31,64 +42,74 @@ namespace GoogleMobileAds.Api
         {
             Requests.Clear();
             Shown.Clear();
+            RewardBasedVideoAd.Instance = new RewardBasedVideoAd();
         }
     }
 
-    /// <summary>What the full-screen ads share: shown once, then closed.</summary>
+    /// <summary>What both ads share: a load, then one show that ends with the ad closed.</summary>
     public abstract class FullScreenAd
     {
-        readonly string adUnitId;
-        bool shown;
+        string loadedAdUnitId;
 
-        protected FullScreenAd(string adUnitId)
+        public event EventHandler<EventArgs> OnAdClosed;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        protected void Load(AdRequest request, string adUnitId)
         {
-            this.adUnitId = adUnitId;
+            AdService.Requests.Add(request);
+            if (string.IsNullOrEmpty(adUnitId))
+            {
+                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Invalid ad unit id." });
+                return;
+            }
+            loadedAdUnitId = adUnitId;
         }
 
-        public event Action OnAdFullScreenContentClosed;
-
-        public bool CanShowAd() => !shown;
+        public bool IsLoaded() => loadedAdUnitId != null;
 
         // The user sees the ad through, is rewarded where it rewards, and closes it.
-        protected void Present(Action rewarded)
+        public void Show()
         {
-            shown = true;
-            AdService.Shown.Add(adUnitId);
-            rewarded?.Invoke();
-            OnAdFullScreenContentClosed?.Invoke();
+            if (!IsLoaded())
+            {
+                return;
+            }
+            AdService.Shown.Add(loadedAdUnitId);
+            loadedAdUnitId = null;
+            Watched();
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected virtual void Watched()
+        {
         }
     }
 
     public class InterstitialAd : FullScreenAd
     {
-        InterstitialAd(string adUnitId) : base(adUnitId)
+        readonly string adUnitId;
+
+        public InterstitialAd(string adUnitId)
         {
+            this.adUnitId = adUnitId;
         }
 
-        public static void Load(string adUnitId, AdRequest request, Action<InterstitialAd, LoadAdError> adLoadCallback)
-        {
-            AdService.Requests.Add(request);
-            adLoadCallback(new InterstitialAd(adUnitId), null);
-        }
-
-        public void Show() => Present(null);
+        public void LoadAd(AdRequest request) => Load(request, adUnitId);
     }
 
-    public class RewardedAd : FullScreenAd
+    public class RewardBasedVideoAd : FullScreenAd
     {
-        RewardedAd(string adUnitId) : base(adUnitId)
+        internal RewardBasedVideoAd()
         {
         }
 
-        public static void Load(string adUnitId, AdRequest request, Action<RewardedAd, LoadAdError> adLoadCallback)
-        {
-            AdService.Requests.Add(request);
-            adLoadCallback(new RewardedAd(adUnitId), null);
-        }
+        public static RewardBasedVideoAd Instance { get; internal set; } = new RewardBasedVideoAd();
 
-        /// <summary>The reward's type is the game's own copy of the plug-in's Reward, so it comes
-        /// in as a type argument: Show((Reward reward) => ...).</summary>
-        public void Show<TReward>(Action<TReward> userRewardEarnedCallback) where TReward : new() =>
-            Present(() => userRewardEarnedCallback(new TReward()));
+        public event EventHandler<Reward> OnAdRewarded;
+
+        public void LoadAd(AdRequest request, string adUnitId) => Load(request, adUnitId);
+
+        // The reward a new ad unit is set up with.
+        protected override void Watched() => OnAdRewarded?.Invoke(this, new Reward { Type = "Reward", Amount = 1 });
     }
 }

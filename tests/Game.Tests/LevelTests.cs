@@ -11,7 +11,11 @@ public class LevelTests : SceneTest
     {
         SceneManager.LoadScene(scene);
         Audio();
-        return Make<GameControlScript>(g => g.loading_panel.AddComponent<Image>());
+        return Make<GameControlScript>(g =>
+        {
+            g.loading_panel.AddComponent<Image>();
+            g.adcaller.interstitialAdUnitId = "interstitial";
+        });
     }
 
     static GameObject[] Guns(GameControlScript g) => new[] { g.defaultgun, g.magnum, g.desertEagle, g.oldshotgun, g.newshotgun, g.oldrifle, g.newrifle };
@@ -158,14 +162,23 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void AdRequestsAreNonPersonalisedWithoutConsent()
+    public void AdRequestsAreNonPersonalisedWithoutConsentAndAFailedLoadShowsNothing()
     {
-        Make<AdsManager>();
+        System.IO.TextWriter output = System.Console.Out;
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        AdsManager withoutIds = Make<AdsManager>();
         Frame();
         PlayerPrefs.SetInt("GDPRConstent", 1);
         Make<AdsManager>();
         Frame();
+        System.Console.SetOut(output);
         Assert.Equal(new[] { true, true, false, false }, AdService.Requests.Select(r => r.Extras.TryGetValue("npa", out string v) && v == "1"));
+        Assert.Contains("Ad failed to load: ", log.ToString());
+        withoutIds.showRewardedVideo();
+        withoutIds.callPauseAd();
+        Assert.Empty(AdService.Shown);
+        Assert.Equal(0, PlayerPrefs.GetInt("finished"));
     }
 
     [Fact]
