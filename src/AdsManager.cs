@@ -24,11 +24,12 @@ public class AdsManager : MonoBehaviour
     // ads are non-personalised unless the player accepted on the privacy panel.
     AdRequest CreateAdRequest()
     {
-        if (PlayerPrefs.GetInt("GDPRConstent") == 1)
+        AdRequest.Builder builder = new AdRequest.Builder();
+        if (PlayerPrefs.GetInt("GDPRConstent") != 1)
         {
-            return new AdRequest.Builder().Build();
+            builder.AddExtra("npa", "1");
         }
-        return new AdRequest.Builder().AddExtra("npa", "1").Build();
+        return builder.Build();
     }
 
     void RequestInterstitial()
