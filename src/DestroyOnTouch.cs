@@ -8,11 +8,11 @@ public class DestroyOnTouch : MonoBehaviour
 		pickUp();
 		Debug.Log("attacked");
 		Destroy(gameObject);
-		Destroy(pickupeffect);
+		Destroy(pickupeffect, 2f);
 	}
 
     void pickUp()
     {
-        Instantiate(pickupeffect, transform.position, transform.rotation);
+        pickupeffect = Instantiate(pickupeffect, transform.position, transform.rotation);
     }
 }

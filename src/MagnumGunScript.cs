@@ -85,6 +85,10 @@ public class MagnumGunScript : MonoBehaviour {
         if (isReloading) {
             return;
         }
+        if (currentAmmo <= 0 && Input.GetButtonDown ("Reload")) {
+            buttonReload ();
+            return;
+        }
 
         if (Input.GetMouseButtonDown (0) && Time.time >= nextTimeToFire) {
             nextTimeToFire = Time.time + 1f / fireRate;
@@ -98,10 +102,6 @@ public class MagnumGunScript : MonoBehaviour {
                 }
                 anims.SetBool ("isreloadingoff", false);
                 anims.SetBool ("isreloadingon", true);
-                if (Input.GetButtonDown ("Reload")) {
-                    buttonReload ();
-                    return;
-                }
             }
             if (currentAmmo > 0) {
 
@@ -279,7 +279,7 @@ public class MagnumGunScript : MonoBehaviour {
 
     }
     void checkgunbulletsimages () {
-        if (currentAmmo == 6) {
+        if (currentAmmo >= 6) {
             bullets[0].gameObject.SetActive (true);
             bullets[1].gameObject.SetActive (true);
             bullets[2].gameObject.SetActive (true);

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class monsterhealthbar : MonoBehaviour
 {
-    public static float initialhealth = 30f;
+    public float initialhealth = 30f;
     public Animator anim ;
     void Start()
     {

@@ -7,6 +7,6 @@ public class healthandanimcontroller : MonoBehaviour
 
     void Update()
     {
-        monsterhealthbar.initialhealth = health;
+        GetComponent<monsterhealthbar>().initialhealth = health;
     }
 }

@@ -37,6 +37,7 @@ public class healthvilleger : MonoBehaviour
             Destroy(lookatobject, 2);
             Destroy(gameObject,2f);
             Destroy(enemychasingvilleger, 3);
+            enabled = false;
            
         }
 

@@ -127,6 +127,11 @@ public class pistlescript : MonoBehaviour
             return;
         }
 
+        if (currentAmmo <= 0 && Input.GetButtonDown("Reload"))
+        {
+            buttonReload();
+            return;
+        }
 
         //to shoot clicking the mouse left and update shooting after some fire rate
         if (Input.GetMouseButtonDown(0) && Time.time >= nextTimeToFire)
@@ -151,13 +156,6 @@ public class pistlescript : MonoBehaviour
 
                 //starts reload Animation
                 anims.SetBool("isreloadingon", true);
-
-
-                if (Input.GetButtonDown("Reload"))
-                {
-                    buttonReload();
-                    return;
-                }
             }
             //if ammo is remaining then shoot
             if (currentAmmo > 0)

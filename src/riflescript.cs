@@ -119,6 +119,11 @@ public class  riflescript: MonoBehaviour
 
 
     
+        if (currentAmmo <= 0 && Input.GetButtonDown("Reload"))
+        {
+            buttonReload();
+            return;
+        }
 
         if (Input.GetMouseButtonDown(0) && Time.time >= nextTimeToFire)
         {  
@@ -139,11 +144,6 @@ public class  riflescript: MonoBehaviour
               
             anims.SetBool("isreloadingoff",false);
                 anims.SetBool("isreloadingon",true); 
-                if (Input.GetButtonDown("Reload"))
-                {
-                    buttonReload();
-                    return;
-                }
             }
 
 

@@ -91,6 +91,10 @@ public class rocketlauncherscript : MonoBehaviour {
         if (isReloading){
             return;
         }
+        if(currentAmmo <=0 && Input.GetButtonDown("Reload")){
+            buttonReload();
+            return;
+        }
 
         if(Input.GetMouseButtonDown(0)  && Time.time >= nextTimeToFire)
         {
@@ -98,11 +102,6 @@ public class rocketlauncherscript : MonoBehaviour {
             
             if(currentAmmo <=0){
                  FindObjectOfType<AudioManager>().Play("rifleempty");
-           
-            	if(Input.GetButtonDown("Reload")){
-                	buttonReload();
-                return;
-					}
             }
             if(currentAmmo > 0){
             	shooting();
@@ -227,7 +226,7 @@ public class rocketlauncherscript : MonoBehaviour {
         
 	}
         	void checkgunbulletimages(){
-		if (currentAmmo == 1) {
+		if (currentAmmo >= 1) {
 			BulletHolder [0].gameObject.SetActive (true);
 		} else if (currentAmmo == 0) {
 			BulletHolder [0].gameObject.SetActive (false);
@@ -259,7 +258,7 @@ public class rocketlauncherscript : MonoBehaviour {
 			this.gameObject.SetActive (false);
 			default1.SetActive (false);
 			default3.SetActive (false);
-			default3.SetActive (false);
+			default4.SetActive (false);
 			default5.SetActive (false);
 			default6.SetActive (false);
             Debug.Log("weponchanging");

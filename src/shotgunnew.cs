@@ -88,6 +88,10 @@ public class shotgunnew : MonoBehaviour {
         if(isReloading){
             return;
         }
+        if(currentAmmo <=0 && Input.GetButtonDown("Reload")){
+            buttonReload();
+            return;
+        }
 
 
          //for touch screen 
@@ -109,16 +113,10 @@ public class shotgunnew : MonoBehaviour {
 						}
                         anims.SetBool("isreloadingoff",false);
                          anims.SetBool("isreloadingon",true);
-				        if(Input.GetButtonDown("Reload"))
-                        {
-                            buttonReload();
-                            return;
-
-                        }      
                     }
 					if(currentAmmo > 0){
                    	 reloadsoundobj.SetActive(false);
-                     if (IsPointerOverUIObject() == false)
+                     if (IsPointerOverUIObject(Input.GetTouch(i).position) == false)
                         {
                      Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position) ;
                     
@@ -276,17 +274,17 @@ public class shotgunnew : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
            isReloading = false;
     }
-     bool IsPointerOverUIObject() {
+     bool IsPointerOverUIObject(Vector2 position) {
  Debug.Log("UI Clicked");
             //referencing the Eventsystem class. This class is responsible for processing and handling events in a Unity scene.
             PointerEventData eventDataCurrentPosition = new PointerEventData(EventSystem.current);
-            //Setting the Pointer Event Position to that of the mouse
-            eventDataCurrentPosition.position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+            //Setting the Pointer Event Position to that of the touch
+            eventDataCurrentPosition.position = position;
 
             //create a list of Raycast Results
             List<RaycastResult> results = new List<RaycastResult>();
 
-            //Raycast using the Event System and mouse click position
+            //Raycast using the Event System and touch position
             EventSystem.current.RaycastAll(eventDataCurrentPosition, results);
 
             return results.Count>0;
@@ -307,7 +305,7 @@ public class shotgunnew : MonoBehaviour {
     }
     void checkgunbulletimages(){
 
-        if (currentAmmo == 6)
+        if (currentAmmo >= 6)
         {
             bullets[0].gameObject.SetActive(true);
             bullets[1].gameObject.SetActive(true);

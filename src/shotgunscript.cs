@@ -67,11 +67,11 @@ public class shotgunscript : MonoBehaviour
         background.SetActive(false);
     }
 
-    bool IsPointerOverUIObject()
+    bool IsPointerOverUIObject(Vector2 position)
     {
         Debug.Log("UI Clicked");
         PointerEventData eventDataCurrentPosition = new PointerEventData(EventSystem.current);
-        eventDataCurrentPosition.position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        eventDataCurrentPosition.position = position;
         List<RaycastResult> results = new List<RaycastResult>();
         EventSystem.current.RaycastAll(eventDataCurrentPosition, results);
         return results.Count > 0;
@@ -106,6 +106,11 @@ public class shotgunscript : MonoBehaviour
         }
         if (isReloading )
             return;
+        if (currentAmmo <= 0 && Input.GetButtonDown("Reload"))
+        {
+            buttonReload();
+            return;
+        }
         for (int i = 0; i < Input.touchCount; i++)
         {
             if (Input.GetTouch(i).phase == TouchPhase.Began || Input.GetMouseButtonDown(0))
@@ -129,20 +134,13 @@ public class shotgunscript : MonoBehaviour
 
                         anims.SetBool("isreloadingoff", false);
                         anims.SetBool("isreloadingon", true);
-
-
-                        if (Input.GetButtonDown("Reload"))
-                        {
-                            buttonReload();
-                           return;
-                        }
                     }
 
                     if (currentAmmo > 0)
                     {
                         reloadsoundobj.SetActive(false);
                         
-                        if (!IsPointerOverUIObject())
+                        if (!IsPointerOverUIObject(Input.GetTouch(i).position))
                         {
                             Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
                             muzzleFlash.Play();
@@ -363,7 +361,7 @@ public class shotgunscript : MonoBehaviour
     void checkgunbulletimages()
     {
 
-        if (currentAmmo == 2)
+        if (currentAmmo >= 2)
         {
 
             bullets[0].gameObject.SetActive(true);

@@ -37,16 +37,19 @@ public class WeaponTests : SceneTest
         Probe.live = 0;
     }
 
-    /// <summary>A gun as a level holds it, with a full magazine, the camera and the event system;
-    /// once ready to fire (its first second has passed).</summary>
-    static dynamic Gun(Type type)
+    /// <summary>A gun as a level holds it, with a full magazine (its inspector's size, or the
+    /// script's default), the camera and the event system; once ready to fire (its first second has passed).</summary>
+    static dynamic Gun(Type type, bool defaultMaxAmmo = false)
     {
         Audio();
         View();
         dynamic gun = Make(type, c =>
         {
             dynamic g = c;
-            g.maxAmmo = Magazines[type];
+            if (!defaultMaxAmmo)
+            {
+                g.maxAmmo = Magazines[type];
+            }
             if (type == typeof(rocketlauncherscript))
             {
                 g.BulletHolder = Many(1);
@@ -114,6 +117,27 @@ public class WeaponTests : SceneTest
         Assert.False(gun.reloadingimage.activeSelf);
         Shoot();
         Assert.Equal(magazine - 1, (int)gun.currentAmmo);
+        gun.currentAmmo = 0;
+        Input.PressButton("Reload");
+        Frame();
+        Assert.Equal(magazine, (int)gun.currentAmmo);
+    }
+
+    [Theory]
+    [InlineData(typeof(MagnumGunScript))]
+    [InlineData(typeof(shotgunnew))]
+    [InlineData(typeof(shotgunscript))]
+    [InlineData(typeof(rocketlauncherscript))]
+    public void ReloadingToTheDefaultMaximumShowsEveryBulletIcon(Type type)
+    {
+        dynamic gun = Gun(type, defaultMaxAmmo: true);
+        GameObject[] icons = type == typeof(rocketlauncherscript) ? gun.BulletHolder : gun.bullets;
+        gun.currentAmmo = 0;
+        Frame();
+        gun.buttonReload();
+        Run(1f);
+        Assert.Equal(10, (int)gun.currentAmmo);
+        Assert.All(icons, icon => Assert.True(icon.activeSelf));
     }
 
     [Fact]
@@ -207,7 +231,7 @@ public class WeaponTests : SceneTest
         Assert.True(crate == null);
         Assert.True(Played("crate"));
         Assert.Equal(2, Probe.live);
-        GameObject monster = Hit("monster", m => m.AddComponent<healthandanimcontroller>());
+        GameObject monster = Hit("monster", Monster);
         Assert.Equal(20f, monster.GetComponent<healthandanimcontroller>().health);
     }
 
@@ -274,19 +298,30 @@ public class WeaponTests : SceneTest
         AssertRemovedAfter(zombie, 2f);
     }
 
+    /// <summary>A monster: the health the weapons lower and its bar, the bar's animator wired.</summary>
+    static void Monster(GameObject monster)
+    {
+        monster.AddComponent<healthandanimcontroller>();
+        Host.Wire(monster.AddComponent<monsterhealthbar>());
+    }
+
     [Fact]
     public void MonsterHealthReachesItsBarWhichPlaysTheDeath()
     {
-        var monster = Make<healthandanimcontroller>(m => m.gameObject.AddComponent<monsterhealthbar>());
-        Host.Wire(monster.GetComponent<monsterhealthbar>());
+        GameObject monster = new GameObject("monster"), other = new GameObject("other");
+        Monster(monster);
+        Monster(other);
         Frame();
-        Assert.Equal(30f, monsterhealthbar.initialhealth);
-        monster.health = 0f;
+        Assert.Equal(30f, monster.GetComponent<monsterhealthbar>().initialhealth);
+        monster.GetComponent<healthandanimcontroller>().health = 0f;
         Frame();
         Frame();
         Assert.True(monster.GetComponent<monsterhealthbar>().anim.GetBool("isDead"));
+        Assert.False(other.GetComponent<monsterhealthbar>().anim.GetBool("isDead"));
         Run(2.1f);
         Assert.True(monster == null);
+        Assert.True(other != null);
+        Assert.Equal(30f, other.GetComponent<monsterhealthbar>().initialhealth);
     }
 
     [Fact]
@@ -368,7 +403,7 @@ public class WeaponTests : SceneTest
         Shoot();
         Frame();
         Assert.True(touch == null);
-        Assert.Equal(1, Probe.live);
+        Assert.Equal(2, Probe.live);
         Assert.Equal(Ahead, Probe.last.transform.position);
         var crate = Make<destructableobjects>(d => d.gameObject.AddComponent<SphereCollider>());
         crate.transform.position = Ahead;
