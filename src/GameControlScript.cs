@@ -357,6 +357,8 @@ public class GameControlScript : MonoBehaviour
 
     public void pauseMenuoff()
     {
+        StopAllCoroutines();
+        panel_for_pausemenu.SetActive(false);
         Time.timeScale = 1;
         isPaused = false; 
         anims.SetBool("animoff", true);

@@ -190,7 +190,7 @@ public class ShopControlScript : MonoBehaviour
 
         Time.timeScale = 1;   
 
-        AudioListener.volume = 1f;
+        AudioListener.volume = PlayerPrefs.GetInt("mute") == 1 ? 0f : 1f;
     
         level2btn.GetComponent<Animator>().enabled = false;
 
@@ -1202,7 +1202,7 @@ public class ShopControlScript : MonoBehaviour
 
         PlayerPrefs.SetString("CurrentGunSold", "Desarteagle");
 
-        Debug.Log(PlayerPrefs.GetString("CurrentGun", "Desarteagle"));
+        Debug.Log(PlayerPrefs.GetString("CurrentGunSold", "Desarteagle"));
 
     }
 
@@ -1340,6 +1340,22 @@ public class ShopControlScript : MonoBehaviour
         level8btn.interactable = false;
 
         level9btn.interactable = false;
+
+        lock1.SetActive(true);
+
+        lock2.SetActive(true);
+
+        lock3.SetActive(true);
+
+        lock4.SetActive(true);
+
+        lock5.SetActive(true);
+
+        lock6.SetActive(true);
+
+        lock7.SetActive(true);
+
+        lock8.SetActive(true);
 
         PlayerPrefs.DeleteAll();
     }

@@ -152,10 +152,11 @@ public class damagescript : MonoBehaviour
             heartbeat.SetActive(true);
 
         }
-        if(HealthBarScript.health >= 50)
+        if(HealthBarScript.health > 50)
         {
             anim.SetBool("healthdecreseoff", true);
             anim.SetBool("healthdecrese", false);
+            heartbeat.SetActive(false);
         }
 
         if (HealthBarScript.health <= 0)

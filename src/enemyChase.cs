@@ -71,11 +71,11 @@ public class enemyChase : MonoBehaviour
     {
         if(other.tag == "stopenemy")
         {
-            // Only isIdle and isWalking are set here; isAttacking keeps its last value because
-            // Update no longer reaches its branches.
+            // Update no longer reaches its branches, so every flag is set here.
             yes = false;
              anim.SetBool("isIdle", true);
             anim.SetBool("isWalking", false);
+            anim.SetBool("isAttacking", false);
          
             
             Debug.Log("yessssssssssssssssssssssssss");

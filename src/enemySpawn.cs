@@ -16,7 +16,7 @@ public class enemySpawn : MonoBehaviour
         {
          
             InvokeRepeating("EnemySpawner", .5f, repeatRate);
-            Destroy(gameObject,1.0f);
+            Destroy(GetComponent<Collider>(),1.0f);
         }
     }
  

@@ -1,5 +1,5 @@
 /*
- * Runs a one-time fall cutscene: while the player stays in this trigger, the solid floor is
+ * Runs a one-time fall cutscene: when the player enters this trigger, the solid floor is
  * swapped for a breakable one, the player's Rigidbody is unfrozen so it can fall, and movement and
  * navigation are turned off under a cutscene camera. A coroutine later gives control and the main
  * camera back and freezes the Rigidbody again.
@@ -39,7 +39,7 @@ public class fallincavescript : MonoBehaviour
     {
         
     }
-    void OnTriggerStay(Collider other)
+    void OnTriggerEnter(Collider other)
     {
         if (other.gameObject.tag == "Player")
         {

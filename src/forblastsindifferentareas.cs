@@ -52,6 +52,7 @@ public class forblastsindifferentareas : MonoBehaviour
             look1.SetActive(true);
             blast1.SetActive(true);
             StartCoroutine(blasteffect2());
+            Destroy(GetComponent<Collider>());
 
         }
     }

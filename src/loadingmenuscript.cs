@@ -35,7 +35,7 @@ public class loadingmenuscript : MonoBehaviour
 
     public void Loadlevel(int sceneIndex)
     {
-        StartCoroutine(waitforloading(1));
+        StartCoroutine(waitforloading(sceneIndex));
     }
 
     IEnumerator waitforloading()

@@ -11,6 +11,7 @@ public class scripttt : MonoBehaviour
 
     void OnDisable()
     {
+        DailyRewards.GetInstance(0).onClaimPrize -= OnClaimPrizeDailyRewards;
     }
 
     public void OnClaimPrizeDailyRewards(int day)                                // This event is fired when a player claim his daily prize.

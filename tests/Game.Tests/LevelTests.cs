@@ -90,6 +90,12 @@ public class LevelTests : SceneTest
         Assert.Equal(1f, AudioListener.volume);
         Assert.False(level.pausemenu.activeSelf);
         Assert.True(level.foot.isPlaying);
+        level.pauseMenuOn();
+        Run(0.5f);
+        level.pauseMenuoff();
+        Run(1f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(level.panel_for_pausemenu.activeSelf);
     }
 
     [Fact]

@@ -303,7 +303,7 @@ public class MainMenuTests : SceneTest
     }
 
     [Fact]
-    public void LoadingMenuShowsItsButtonThenLoadsSceneOne()
+    public void LoadingMenuShowsItsButtonThenLoadsTheSceneAsked()
     {
         var loading = Make<loadingmenuscript>();
         Run(2.3f);
@@ -315,7 +315,7 @@ public class MainMenuTests : SceneTest
         Run(1.2f);
         Assert.True(loading.loadingscreen.activeSelf);
         Assert.Equal(1f, loading.slider.value);
-        Assert.Equal(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(4, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]
@@ -337,7 +337,9 @@ public class MainMenuTests : SceneTest
     {
         PlayerPrefs.SetInt("MoneyAmount", 50);
         var daily = Make<DailyRewards>(d => d.rewards.AddRange(new[] { new Reward { unit = "coins", reward = 100 }, new Reward { unit = "coins", reward = 200 } }));
-        Make<scripttt>();
+        var claim = Make<scripttt>();
+        claim.gameObject.SetActive(false);
+        claim.gameObject.SetActive(true);
         daily.ClaimPrize();
         Assert.Equal(150, PlayerPrefs.GetInt("MoneyAmount"));
         daily.ClaimPrize();

@@ -90,7 +90,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void SpawnTriggerSpawnsAnEnemyAndGoes()
+    public void SpawnTriggerSpawnsAnEnemyEveryFiveSecondsAndItsTriggerGoes()
     {
         Probe.live = 0;
         var spawn = Trigger<enemySpawn>(s => s.enemy.AddComponent<Probe>());
@@ -103,9 +103,9 @@ public class WorldTests : SceneTest
         Assert.Equal(2, Probe.live);
         Assert.Equal(new Vector3(3f, 0f, 0f), Probe.last.transform.position);
         Run(0.5f);
-        Assert.True(spawn == null);
+        Assert.True(spawn.GetComponent<Collider>() == null);
         Run(5f);
-        Assert.Equal(2, Probe.live);
+        Assert.Equal(3, Probe.live);
     }
 
     [Fact]
@@ -265,11 +265,16 @@ public class WorldTests : SceneTest
     {
         var blasts = Trigger<forblastsindifferentareas>();
         Frame();
-        Body("Player", Vector3.zero);
+        GameObject player = Body("Player", Vector3.zero);
         Frame();
         Assert.True(blasts.horrorsound.activeSelf && blasts.look1.activeSelf && blasts.blast1.activeSelf);
         Run(3.05f);
         Assert.True(blasts.look2.activeSelf && blasts.look1 == null && !blasts.blast1.activeSelf && !blasts.blast2.activeSelf);
+        player.transform.position = new Vector3(5f, 0f, 0f);
+        Frame();
+        player.transform.position = Vector3.zero;
+        Frame();
+        Assert.False(blasts.blast1.activeSelf);
         Run(1.5f);
         Assert.True(blasts.blast2.activeSelf);
         Run(3f);
