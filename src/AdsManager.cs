@@ -21,6 +21,14 @@ public class AdsManager : MonoBehaviour
         RequestRewardedVideo();
     }
 
+    // the rewarded video outlives the scene, so a destroyed manager lets go of its events.
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        RewardBasedVideoAd.Instance.OnAdClosed -= HandleRewardBasedVideoClosed;
+        RewardBasedVideoAd.Instance.OnAdFailedToLoad -= HandleAdFailedToLoad;
+    }
+
     // ads are non-personalised unless the player accepted on the privacy panel.
     AdRequest CreateAdRequest()
     {

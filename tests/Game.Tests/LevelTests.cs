@@ -244,6 +244,10 @@ public class LevelTests : SceneTest
     [Fact]
     public void WatchingTheRewardedAdRevivesOnce()
     {
+        // The last scene's manager is gone; only this scene's loads the next video.
+        AdsManager last = Make<AdsManager>(a => a.rewardedAdUnitId = "revive");
+        Frame();
+        UnityEngine.Object.Destroy(last.gameObject);
         Make<AdsManager>(a => a.rewardedAdUnitId = "revive");
         damagescript player = Player();
         player.respawnPoint = new Vector3(5f, 0f, 0f);
@@ -251,8 +255,10 @@ public class LevelTests : SceneTest
         HealthBarScript.health = 0;
         Frame();
         Assert.True(player.watchad.interactable);
+        int requests = AdService.Requests.Count;
         player.respawncharacterwithwatchadd();
         Assert.Equal(new[] { "revive" }, AdService.Shown);
+        Assert.Equal(requests + 1, AdService.Requests.Count);
         Frame();
         Assert.Equal(player.respawnPoint, player.transform.position);
         Assert.Equal(3, damagescript.lives);
