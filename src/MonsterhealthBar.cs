@@ -19,6 +19,7 @@ public class monsterhealthbar : MonoBehaviour
             Debug.Log(initialhealth);
             anim.SetBool("isDead",true);
             StartCoroutine(lerptext());
+            enabled = false;
         }
     }
     IEnumerator lerptext(){
