@@ -233,7 +233,7 @@ public class  riflescript: MonoBehaviour
         {Debug.Log("villeger hit");
 
             GameControlScript.moneyAmount -= 30;
-
+            hit.collider.tag = "Untagged";
             healthvilleger.health = 0f;
             FindObjectOfType<AudioManager>().Play("villegerdeath");
 

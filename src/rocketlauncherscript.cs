@@ -148,6 +148,7 @@ public class rocketlauncherscript : MonoBehaviour {
 					Debug.Log("villeger hit");
 
                     GameControlScript.moneyAmount -= 50;
+						hitInfo.collider.tag = "Untagged";
 						healthvilleger.health=0;
                     NPCsimplePetrolpoints patrol = hitInfo.collider.gameObject.GetComponent<NPCsimplePetrolpoints>();
                     if (patrol)

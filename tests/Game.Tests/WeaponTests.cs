@@ -221,7 +221,10 @@ public class WeaponTests : SceneTest
     public void ShotVillagersCostMoneyCratesBreakAndMonstersAreHurt()
     {
         dynamic rifle = Gun(typeof(riflescript));
-        UnityEngine.Object.Destroy(Hit("villeger"));
+        GameObject villager = Hit("villeger");
+        Run(0.1f);
+        Shoot();
+        UnityEngine.Object.Destroy(villager);
         Assert.Equal(-30, GameControlScript.moneyAmount);
         Assert.Equal(0f, healthvilleger.health);
         Assert.True(Played("villegerdeath"));
