@@ -10,7 +10,6 @@ public class BallScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-       var p = parentbone.transform;
         rigid.useGravity = false;
     }
 

@@ -63,8 +63,6 @@ public class GameControlScript : MonoBehaviour
 
         sceneIndex = SceneManager.GetActiveScene().buildIndex;
         levelpassed = PlayerPrefs.GetInt("LevelPassed");
-        var anim = anims.GetComponent<Animator>();
-        var anim2 = magzineanimator.GetComponent<Animator>();
         anims.SetBool("animoff", true);
         anims.SetBool("animon", false);
 
