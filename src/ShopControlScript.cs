@@ -941,7 +941,7 @@ public class ShopControlScript : MonoBehaviour
 
         Debug.Log(counter);
 
-        if (counter > 5)
+        if (counter > maxcount)
 
         {
 
@@ -961,7 +961,7 @@ public class ShopControlScript : MonoBehaviour
 
         counter--;
 
-        if (counter < 0)
+        if (counter < mincounter)
 
         {
 

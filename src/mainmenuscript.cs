@@ -89,7 +89,7 @@ public class mainmenuscript : MonoBehaviour {
 
                 counter++;
                 Debug.Log (counter);
-                if (counter >5) {
+                if (counter > maxcount) {
                     counter = mincounter;
                     }
             
@@ -100,7 +100,7 @@ public class mainmenuscript : MonoBehaviour {
         
                 Debug.Log (counter);
                 counter--;
-                if (counter < 0) {
+                if (counter < mincounter) {
                     counter = maxcount;
                     }
             
