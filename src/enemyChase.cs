@@ -1,7 +1,7 @@
 /*
  * Each frame, turns one enemy toward an assigned target tagged "Player" and picks idle, walking or
  * attacking animator flags from its distance, until it stays inside a "stopenemy" trigger. Update
- * and OnTriggerStay share only the yes flag and the same animator bools.
+ * and OnTriggerStay share only the chasing flag and the same animator bools.
  */
 using UnityEngine;
 
@@ -17,7 +17,7 @@ public class enemyChase : MonoBehaviour
     /// Cleared by OnTriggerStay and never set back, so once false Update does nothing for the rest
     /// of this component's life.
     /// </summary>
-    bool yes = true;
+    bool chasing = true;
 
     private void Start()
     {
@@ -27,7 +27,7 @@ public class enemyChase : MonoBehaviour
     // Update is called once per frame
     private void Update()
     {
-        if(yes==true)
+        if(chasing==true)
         {
          if (player.tag == "Player")
       {
@@ -72,7 +72,7 @@ public class enemyChase : MonoBehaviour
         if(other.tag == "stopenemy")
         {
             // Update no longer reaches its branches, so every flag is set here.
-            yes = false;
+            chasing = false;
              anim.SetBool("isIdle", true);
             anim.SetBool("isWalking", false);
             anim.SetBool("isAttacking", false);
