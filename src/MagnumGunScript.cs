@@ -130,9 +130,9 @@ public class MagnumGunScript : MonoBehaviour {
             Debug.Log ("what?");
             if (Physics.Raycast (ray, out hit, 100f)) {
 
-                GenericDismembering health = hit.collider.gameObject.GetComponent<GenericDismembering> ();
+                GenericDismembering dismember = hit.collider.gameObject.GetComponent<GenericDismembering> ();
 
-                if (health) {
+                if (dismember) {
                     pointimagesplash.gameObject.SetActive (true);
 
                     StartCoroutine (splashimagedisappear ());
@@ -140,7 +140,7 @@ public class MagnumGunScript : MonoBehaviour {
 
                     anim.SetBool ("on", true);
 
-                    health.Damage (amount, transform.forward * forceAmount, true);
+                    dismember.Damage (amount, transform.forward * forceAmount, true);
                 }
 
                 if (hit.collider.CompareTag ("HEAD")) {

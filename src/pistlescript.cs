@@ -196,8 +196,8 @@ public class pistlescript : MonoBehaviour
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit, 100f))
             {
-                GenericDismembering HitRotation = hit.collider.gameObject.GetComponent<GenericDismembering>();
-                if (HitRotation)
+                GenericDismembering dismember = hit.collider.gameObject.GetComponent<GenericDismembering>();
+                if (dismember)
                 {
                     pointimagesplash.gameObject.SetActive(true);
                     StartCoroutine(splashimagedisappear());
@@ -205,7 +205,7 @@ public class pistlescript : MonoBehaviour
 
                     //for hitting trigger animation
                     anim.SetBool("on", true);
-                    HitRotation.Damage(amount, transform.forward * forceAmount, true);
+                    dismember.Damage(amount, transform.forward * forceAmount, true);
                 }
 
 
@@ -273,8 +273,8 @@ public class pistlescript : MonoBehaviour
                 if (hit.collider.CompareTag("crate"))
                 {
                     Destroy(hit.collider.gameObject);
-                    GameObject impact = Instantiate(pickup, hit.point, Quaternion.LookRotation(hit.normal));
-                    Destroy(impact, 2f);
+                    GameObject pickupEffect = Instantiate(pickup, hit.point, Quaternion.LookRotation(hit.normal));
+                    Destroy(pickupEffect, 2f);
                     FindObjectOfType<AudioManager>().Play("crate");
                 }
 
@@ -296,8 +296,8 @@ public class pistlescript : MonoBehaviour
                     Debug.Log("coins given");
                     GameControlScript.moneyAmount += 50;
                     Destroy(hit.collider.gameObject);
-                    GameObject impact = Instantiate(pickup, hit.point, Quaternion.LookRotation(hit.normal));
-                    Destroy(impact, 2f);
+                    GameObject pickupEffect = Instantiate(pickup, hit.point, Quaternion.LookRotation(hit.normal));
+                    Destroy(pickupEffect, 2f);
                 }
 
                 //when shooting the key object it gives you the key

@@ -121,9 +121,9 @@ public class rocketlauncherscript : MonoBehaviour {
 
         if(Physics.Raycast( ray, out hitInfo, 100f )){
 
-        GenericDismembering dis = hitInfo.collider.gameObject.GetComponent<GenericDismembering>();
+        GenericDismembering dismember = hitInfo.collider.gameObject.GetComponent<GenericDismembering>();
 
-        if(dis)
+        if(dismember)
         {	
             pointimagesplash.gameObject.SetActive(true);
 
@@ -132,7 +132,7 @@ public class rocketlauncherscript : MonoBehaviour {
 
 				anim.SetBool ("on", true);
 			
-				dis.Damage (amount, transform.forward * forceAmount, true);	
+				dismember.Damage (amount, transform.forward * forceAmount, true);	
 
 
 
@@ -187,8 +187,8 @@ public class rocketlauncherscript : MonoBehaviour {
 						Debug.Log ("coins given");
 						GameControlScript.moneyAmount += 50;
 						Destroy (hitInfo.collider.gameObject);
-					GameObject sparkEfffect = Instantiate (pickup, hitInfo.point, Quaternion.LookRotation (hitInfo.normal));
-					Destroy (sparkEfffect, 2f);
+					GameObject coinsEffect = Instantiate (pickup, hitInfo.point, Quaternion.LookRotation (hitInfo.normal));
+					Destroy (coinsEffect, 2f);
 
 					}
                     if (hitInfo.collider.CompareTag("destroys"))

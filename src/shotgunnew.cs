@@ -127,14 +127,14 @@ public class shotgunnew : MonoBehaviour {
 
                     if(Physics.Raycast( ray, out hitInfo, 100f )){
 
-                    GenericDismembering dis = hitInfo.collider.gameObject.GetComponent<GenericDismembering>();
-                    if(dis)
+                    GenericDismembering dismember = hitInfo.collider.gameObject.GetComponent<GenericDismembering>();
+                    if(dismember)
                     {
                          pointimagesplash.gameObject.SetActive(true);
 						StartCoroutine (splashimagedisappear ());
 						StartCoroutine (lerptext());
 						anim.SetBool ("on", true);
-						dis.Damage (amount, transform.forward * forceAmount, true);
+						dismember.Damage (amount, transform.forward * forceAmount, true);
                    }
                      if ( hitInfo.collider.CompareTag("HEAD"))
                    {
@@ -183,8 +183,8 @@ public class shotgunnew : MonoBehaviour {
 					if (hitInfo.collider.CompareTag ("crate"))
 					{
 						Destroy (hitInfo.collider.gameObject);
-					GameObject sparkEfffect = Instantiate (pickup, hitInfo.point, Quaternion.LookRotation (hitInfo.normal));
-					Destroy (sparkEfffect, 2f);
+					GameObject pickupEffect = Instantiate (pickup, hitInfo.point, Quaternion.LookRotation (hitInfo.normal));
+					Destroy (pickupEffect, 2f);
                             FindObjectOfType<AudioManager>().Play("crate");
 
 
@@ -201,8 +201,8 @@ public class shotgunnew : MonoBehaviour {
 						Debug.Log ("coins given");
 						GameControlScript.moneyAmount += 50;
 						Destroy (hitInfo.collider.gameObject);
-					GameObject sparkEfffect = Instantiate (pickup, hitInfo.point, Quaternion.LookRotation (hitInfo.normal));
-					Destroy (sparkEfffect, 2f);
+					GameObject pickupEffect = Instantiate (pickup, hitInfo.point, Quaternion.LookRotation (hitInfo.normal));
+					Destroy (pickupEffect, 2f);
                             FindObjectOfType<AudioManager>().Play("objectcollected");
 
                     }

@@ -227,8 +227,8 @@ public class shotgunscript : MonoBehaviour
                                 {
                                     Destroy(hit.collider.gameObject);
 
-                                    GameObject pikUP = Instantiate(pickup, hit.point, Quaternion.LookRotation(hit.normal));
-                                    Destroy(pikUP, 2f);
+                                    GameObject pickupEffect = Instantiate(pickup, hit.point, Quaternion.LookRotation(hit.normal));
+                                    Destroy(pickupEffect, 2f);
 
                                     FindObjectOfType<AudioManager>().Play("crate");
                                 }
@@ -247,8 +247,8 @@ public class shotgunscript : MonoBehaviour
                                     Debug.Log("coins given");
                                     GameControlScript.moneyAmount += 50;
                                     Destroy(hit.collider.gameObject);
-                                    GameObject pikUP = Instantiate(pickup, hit.point, Quaternion.LookRotation(hit.normal));
-                                    Destroy(pikUP, 2f);
+                                    GameObject pickupEffect = Instantiate(pickup, hit.point, Quaternion.LookRotation(hit.normal));
+                                    Destroy(pickupEffect, 2f);
                                     FindObjectOfType<AudioManager>().Play("objectcollected");
 
                                 }
