@@ -176,10 +176,9 @@ public class MagnumGunScript : MonoBehaviour {
                 }
                 if (hit.collider.CompareTag ("live")) {
                     FindObjectOfType<AudioManager> ().Play ("objectcollected");
-                    int val = 1;
                     Debug.Log ("live plus");
                     if (damagescript.lives < 3) {
-                        damagescript.lives = damagescript.lives + val;
+                        damagescript.lives++;
                     }
                     Destroy (hit.collider.gameObject);
                 }

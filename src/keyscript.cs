@@ -48,11 +48,10 @@ public class keyscript : MonoBehaviour
                 }
                 if (hit.collider.CompareTag("live"))
                 {
-                    int livePlus = 1;
                     Debug.Log("live plus");
                     if(damagescript.lives < 3)
                     {
-                        damagescript.lives = damagescript.lives + livePlus;
+                        damagescript.lives++;
                     }
                     Destroy(hit.collider.gameObject);
                 }

@@ -7,10 +7,9 @@ public class livetriggerscript : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
             FindObjectOfType<AudioManager>().Play("objectcollected");
-            int livePlus = 1;
             if (damagescript.lives < 3)
             {
-                damagescript.lives = damagescript.lives + livePlus;
+                damagescript.lives++;
             }
         }
     }

@@ -258,11 +258,10 @@ public class pistlescript : MonoBehaviour
                     FindObjectOfType<AudioManager>().Play("objectcollected");
 
                     //only till the 3 live otherwise it goes in negative and comes until to -2
-                    int liveComeUp = 1;
                     Debug.Log("live plus");
                     if (damagescript.lives < 3)
                     {
-                        damagescript.lives += liveComeUp;
+                        damagescript.lives++;
                     }
                     Destroy(hit.collider.gameObject);
                 }

@@ -244,12 +244,11 @@ public class  riflescript: MonoBehaviour
                 {
                     FindObjectOfType<AudioManager>().Play("objectcollected");
 
-                    int givelive = 1;
                     Debug.Log("live plus");
 
                     if (damagescript.lives < 3)
                     {
-                        damagescript.lives += givelive;
+                        damagescript.lives++;
                     }
                     
                                   Destroy(hit.collider.gameObject);

@@ -161,11 +161,10 @@ public class rocketlauncherscript : MonoBehaviour {
 
 		if(hitInfo.collider.CompareTag("live"))
 					{
-						int lives= 1;
                         Debug.Log("live plus");
 						if (damagescript.lives < 3) {
 		
-							damagescript.lives+= lives;
+							damagescript.lives++;
 						}	
 						Destroy (hitInfo.collider.gameObject);
 					GameObject liveEffect = Instantiate (pickup, hitInfo.point, Quaternion.LookRotation (hitInfo.normal));

@@ -169,13 +169,12 @@ public class shotgunnew : MonoBehaviour {
 					}
 					if(hitInfo.collider.CompareTag("live"))
 					{
-						int lives= 1;
                             FindObjectOfType<AudioManager>().Play("objectcollected");
 
                         Debug.Log("live plus");
 						if (damagescript.lives < 3) {
 		
-							damagescript.lives+= lives;
+							damagescript.lives++;
 						}		
 		
 						Destroy (hitInfo.collider.gameObject);

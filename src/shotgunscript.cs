@@ -213,11 +213,10 @@ public class shotgunscript : MonoBehaviour
                                 
                                 if (hit.collider.CompareTag("live"))
                                 {
-                                    int live = 1;
                                     FindObjectOfType<AudioManager>().Play("objectcollected");
                                     Debug.Log("live plus");
                                     if (damagescript.lives < 3)
-                                        damagescript.lives += live;
+                                        damagescript.lives++;
                                     Destroy(hit.collider.gameObject);
 
                                 }
